@@ -8,6 +8,8 @@ using log4net;
 using log4net.Config;
 using System.Security.Permissions;
 
+[assembly: XmlConfigurator(ConfigFile = "log4net.config")]
+
 namespace XModify
 {
     [Serializable]

@@ -47,14 +47,17 @@ namespace XModify.Tests
         }
 
         [Fact]
-        public void FailingScriptWritesNothing()
+        public void FailingScriptWritesNothingAndIsLogged()
         {
             File.WriteAllText("Scripts/a.js", "xdocument.Load('Project.xml'); xdocument.Select('/Project')[0].RemoveAll(); xdocument.Save();");
-            File.WriteAllText("Scripts/b.js", "throw new Error('broken');");
+            string error = Guid.NewGuid().ToString();
+            File.WriteAllText("Scripts/b.js", "throw new Error('" + error + "');");
 
             new XModify().Start();
 
             Assert.Equal(Document, File.ReadAllText("Project.xml"));
+            using var log = new StreamReader(new FileStream(Path.Combine(AppContext.BaseDirectory, "XModify.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+            Assert.Contains("script run error:" + Environment.NewLine + "Jint.Runtime.JavaScriptException: " + error, log.ReadToEnd());
         }
     }
 }
