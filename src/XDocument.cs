@@ -84,9 +84,7 @@ namespace XModify
         {
             if (element.ChildNodes.Count > 0)
             {
-                // The foreach casts every child to XmlElement, so a text or comment child among
-                // them throws.
-                foreach (XmlElement m in element.ChildNodes)
+                foreach (XmlNode m in element.ChildNodes)
                 {
                     if (m.OuterXml == child.OuterXml)
                     {

@@ -9,7 +9,7 @@ namespace XModify.Tests
     {
         private readonly string previous = Directory.GetCurrentDirectory();
         private readonly string folder = Directory.CreateTempSubdirectory().FullName;
-        private const string Document = "<Project xmlns=\"urn:p\"><ItemGroup><Compile Include=\"a.cs\" /></ItemGroup></Project>";
+        private const string Document = "<Project xmlns=\"urn:p\"><ItemGroup><!-- sources --><Compile Include=\"a.cs\" /></ItemGroup></Project>";
 
         public XModifyTests()
         {
