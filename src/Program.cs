@@ -1,5 +1,3 @@
-using XModify;
-
 namespace XModify
 {
     class Program
@@ -8,7 +6,7 @@ namespace XModify
         {
             // Only the exact first argument "-debug" turns on debug mode; any other argument
             // leaves it off.
-            var main = new global::XModify.XModify();
+            var main = new XModify();
             if (args.Length>0)
             {
                 main.IsDebug = args[0] == "-debug";

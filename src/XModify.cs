@@ -46,8 +46,7 @@ namespace XModify
                 // whole run and nothing is written.
                 foreach (string file in scriptFiles)
                 {
-                   var doc = Excute(file);
-                   items.Add(doc);
+                   items.Add(Excute(file));
                 }
                 foreach (var doc in items)
                 {
@@ -60,7 +59,7 @@ namespace XModify
             catch (Exception ex)
             {
                 log.Fatal(DateTime.Now.ToString() + ":script run error:", ex);
-                System.Console.WriteLine(ex.Message);
+                Console.WriteLine(ex.Message);
                 // In debug mode the window stays open so the error can be read.
                 if (IsDebug)
                 {
