@@ -46,7 +46,7 @@ namespace XModify
                 // whole run and nothing is written.
                 foreach (string file in scriptFiles)
                 {
-                   items.Add(Excute(file));
+                   items.Add(Execute(file));
                 }
                 foreach (var doc in items)
                 {
@@ -68,7 +68,7 @@ namespace XModify
             }
         }
 
-        XDocument Excute(string scriptFile)
+        XDocument Execute(string scriptFile)
         {
             // Each script gets its own document and a fresh JavaScript context.
             XDocument doc=new XDocument();
